@@ -10,17 +10,14 @@ namespace ssunpack.Tests
     {
         private readonly string dir = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), Path.GetRandomFileName())).FullName;
 
-        // The volumes lie in the temporary folder itself, which the open dialog remembers and which
-        // is always there for the next run.
-        private readonly string vol = Path.Combine(Path.GetTempPath(), "ssunpack-test.vol");
-        private readonly string bad = Path.Combine(Path.GetTempPath(), "ssunpack-bad.vol");
-
-        public void Dispose()
+        public FormTests()
         {
-            Directory.Delete(dir, true);
-            File.Delete(vol);
-            File.Delete(bad);
+            // Mono's open dialog falls back to the desktop folder when the one it remembers is gone,
+            // and warns when that is missing too.
+            Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory));
         }
+
+        public void Dispose() { Directory.Delete(dir, true); }
 
         // Types the path into the open dialog's file name box (the combo box that isn't the
         // filter) and clicks Open.
@@ -36,6 +33,7 @@ namespace ssunpack.Tests
         [Fact]
         public void MainWindowOpensAVolumeAndListsItsFiles()
         {
+            string bad = Path.Combine(dir, "bad.vol");
             File.WriteAllText(bad, "not a volume");
             using (FormMain main = new FormMain())
             {
@@ -44,7 +42,7 @@ namespace ssunpack.Tests
                 Button extract = Dialogs.Get<Button>(main, "btnExtract");
                 Assert.False(extract.Enabled);
 
-                using (Dialogs.Then(Choose(TestVolume.Write(vol))))
+                using (Dialogs.Then(Choose(TestVolume.Write(dir))))
                     Dialogs.Click(main, "Open...");
                 Assert.Equal(new[] { "a.txt 5", "b.bin 3" },
                     list.Items.Cast<ListViewItem>().Select(i => i.Text + " " + i.SubItems[1].Text));
@@ -68,7 +66,7 @@ namespace ssunpack.Tests
             using (FormMain main = new FormMain())
             {
                 main.Show();
-                using (Dialogs.Then(Choose(TestVolume.Write(vol))))
+                using (Dialogs.Then(Choose(TestVolume.Write(dir))))
                     Dialogs.Click(main, "Open...");
 
                 // A missing folder is refused and the dialog stays open until an existing one is

@@ -11,8 +11,9 @@ namespace ssunpack.Tests
         public static readonly byte[] A = Encoding.ASCII.GetBytes("hello");
         public static readonly byte[] B = { 0, 1, 2 };
 
-        public static string Write(string path)
+        public static string Write(string folder)
         {
+            string path = Path.Combine(folder, "test.vol");
             using (BinaryWriter w = new BinaryWriter(File.Create(path)))
             {
                 Tag(w, "PVOL", 0);

@@ -14,7 +14,7 @@ namespace ssunpack.Tests
         [Fact]
         public void RefusesADirectoryEntryThatPointsAtNoDataBlock()
         {
-            Volume vol = new Volume(TestVolume.Write(Path.Combine(dir, "test.vol")));
+            Volume vol = new Volume(TestVolume.Write(dir));
             vol.Files[1].Offset = vol.Files[0].Offset + 1;
             Assert.Throws<InvalidDataException>(() => vol.Extract(vol.Files, dir, true));
         }
