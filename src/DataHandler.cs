@@ -523,14 +523,15 @@ namespace ssunpack
             public static int ExecuteCommand(string query)
             {
                 // The query text is run as given, with no parameters.
-                OleDbConnection conn = new OleDbConnection(AccessConnectionString);
-                conn.Open();
-                OleDbCommand oCmd = new OleDbCommand(query, conn);
-                int i = oCmd.ExecuteNonQuery();
-                oCmd.Dispose();
-                conn.Close();
-                conn.Dispose();
-                return i;
+                using (OleDbConnection conn = new OleDbConnection(AccessConnectionString))
+                {
+                    conn.Open();
+                    OleDbCommand oCmd = new OleDbCommand(query, conn);
+                    int i = oCmd.ExecuteNonQuery();
+                    oCmd.Dispose();
+                    conn.Close();
+                    return i;
+                }
             }
             /// <summary>
             /// This method returns a DataSet object populated by an SQL query.
@@ -538,34 +539,36 @@ namespace ssunpack
             public static DataSet PopulateDataSet(string query)
             {
                 // The connection is opened before Fill, so Fill leaves it open. The explicit Close
-                // below is what releases it.
-                OleDbConnection accessConnection = new OleDbConnection(AccessConnectionString);
-                accessConnection.Open();
-                OleDbDataAdapter accessAdapter = new OleDbDataAdapter();
-                accessAdapter.SelectCommand = new OleDbCommand(query, accessConnection);
-                DataSet ds = new DataSet();
-                // Fill adds one table per result set returned by the query.
-                accessAdapter.Fill(ds);
-                accessAdapter.Dispose();
-                accessConnection.Close();
-                accessConnection.Dispose();
-                return ds;
+                // below is what releases it, or the using block when Fill throws.
+                using (OleDbConnection accessConnection = new OleDbConnection(AccessConnectionString))
+                {
+                    accessConnection.Open();
+                    OleDbDataAdapter accessAdapter = new OleDbDataAdapter();
+                    accessAdapter.SelectCommand = new OleDbCommand(query, accessConnection);
+                    DataSet ds = new DataSet();
+                    // Fill adds one table per result set returned by the query.
+                    accessAdapter.Fill(ds);
+                    accessAdapter.Dispose();
+                    accessConnection.Close();
+                    return ds;
+                }
             }
             /// <summary>
             /// This method returns a DataTable object populated by an SQL query.
             /// </summary>
             public static DataTable PopulateDataTable(string query)
             {
-                OleDbConnection accessConnection = new OleDbConnection(AccessConnectionString);
-                accessConnection.Open();
-                OleDbDataAdapter accessAdapter = new OleDbDataAdapter();
-                accessAdapter.SelectCommand = new OleDbCommand(query, accessConnection);
-                DataTable dt = new DataTable();
-                accessAdapter.Fill(dt);
-                accessAdapter.Dispose();
-                accessConnection.Close();
-                accessConnection.Dispose();
-                return dt;
+                using (OleDbConnection accessConnection = new OleDbConnection(AccessConnectionString))
+                {
+                    accessConnection.Open();
+                    OleDbDataAdapter accessAdapter = new OleDbDataAdapter();
+                    accessAdapter.SelectCommand = new OleDbCommand(query, accessConnection);
+                    DataTable dt = new DataTable();
+                    accessAdapter.Fill(dt);
+                    accessAdapter.Dispose();
+                    accessConnection.Close();
+                    return dt;
+                }
             }
             /// <summary>
             /// The parameter hides the property of the same name, so this overload uses the
@@ -573,16 +576,17 @@ namespace ssunpack
             /// </summary>
             public static DataTable PopulateDataTable(string query, string AccessConnectionString)
             {
-                OleDbConnection accessConnection = new OleDbConnection(AccessConnectionString);
-                accessConnection.Open();
-                OleDbDataAdapter accessAdapter = new OleDbDataAdapter();
-                accessAdapter.SelectCommand = new OleDbCommand(query, accessConnection);
-                DataTable dt = new DataTable();
-                accessAdapter.Fill(dt);
-                accessAdapter.Dispose();
-                accessConnection.Close();
-                accessConnection.Dispose();
-                return dt;
+                using (OleDbConnection accessConnection = new OleDbConnection(AccessConnectionString))
+                {
+                    accessConnection.Open();
+                    OleDbDataAdapter accessAdapter = new OleDbDataAdapter();
+                    accessAdapter.SelectCommand = new OleDbCommand(query, accessConnection);
+                    DataTable dt = new DataTable();
+                    accessAdapter.Fill(dt);
+                    accessAdapter.Dispose();
+                    accessConnection.Close();
+                    return dt;
+                }
             }
             public static bool TableExists(string TableName)
             {
